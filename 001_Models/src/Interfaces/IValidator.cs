@@ -1,0 +1,7 @@
+namespace DomainObjects.Interfaces
+{
+    public interface IValidator
+    {
+        bool Validate<T>(T item);
+    }
+}

@@ -1,0 +1,8 @@
+using DomainObjects.Interfaces;
+
+namespace DomainObjects.Repositories
+{
+    public class DepartmentRepository : BaseRepository, IDepartmentRepository<tblDepartment>
+    {
+    }
+}

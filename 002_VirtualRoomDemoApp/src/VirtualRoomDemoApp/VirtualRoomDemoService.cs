@@ -1,0 +1,53 @@
+using System;
+using System.ComponentModel;
+using System.Web;
+using System.Web.Script.Serialization;
+using System.Web.Security;
+using System.Web.Services;
+using DomainObjects.Helpers;
+using DomainObjects;
+
+namespace VirtualTutoringRoomWebApps
+{
+    [WebService(Namespace = "http://tempuri.org/")]
+    [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
+    [System.ComponentModel.ToolboxItem(false)]
+    [System.Web.Script.Services.ScriptService]
+    public class VirtualRoomService : System.Web.Services.WebService
+    {
+
+        public VirtualRoomService () {
+        }
+
+        [WebMethod]
+        public bool removeUserFromRoom(string username, int roomId)
+        {
+            string str = "RemoveUserFromRoom";
+            object[] objArray1 = new object[] { username.Trim(), roomId };
+            MethodInvoker.Invoke<SQLDataAccess>(str, objArray1);
+            return false;
+        }
+        [WebMethod]
+        public bool addUserToRoom(string username, int roomId)
+        {
+            try
+            {
+                tblRoomSession session = new tblRoomSession();
+                session.Guid = Guid.NewGuid().ToString();
+                session.UserId = (Guid)Membership.GetUser(User.Identity.Name).ProviderUserKey;
+                session.TutorUserName = User.Identity.Name;
+                session.IsSessionStarted = true;
+                session.SessionStartDate = DateTime.Now;
+                MethodInvoker.Invoke<SQLDataAccess>(typeof(tblRoomSession), "AddAndPersistAll", new object[]
+				{
+					session
+				});
+            }
+            catch (Exception e)
+            {
+                string se = e.Message;
+            }
+            return false;
+        }
+    }
+}
