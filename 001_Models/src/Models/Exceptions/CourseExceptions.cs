@@ -6,7 +6,7 @@ namespace DomainObjects.CustomExceptions
     /// <summary>
     /// Custom exception class,that handles "School Corner" duplicate course exception
     /// </summary>
-    public class DuplicateCourseException : CustomNameException
+    public class DuplicateCourseException : DuplicateNameException
     {
 
         public DuplicateCourseException(string message) : base(message) { }

@@ -1,0 +1,6 @@
+namespace DomainObjects.Interfaces
+{
+    public interface IDepartmentRepository<T> : IBaseRepository where T : tblDepartment
+    {
+    }
+}
