@@ -1,7 +1,8 @@
 // Stand-in for SQL Server's ADO.NET provider (System.Data.SqlClient), which reaches a server these machines
 // lack. It hands every call to MySqlConnector against the MariaDB stand-in (stubs/mariadb.sh) and changes
-// only what MariaDB cannot take: LINQ to SQL's identity read after an INSERT, and the ReturnValue parameters
-// of stored procedures, which MariaDB procedures give back as OUT parameters.
+// only what MariaDB cannot take: LINQ to SQL's identity read after an INSERT and its INSERT of a row with no
+// column values, and the ReturnValue parameters of stored procedures, which MariaDB procedures give back as
+// OUT parameters.
 using System.Data;
 using System.Data.Common;
 using MySqlConnector;
@@ -154,7 +155,8 @@ namespace SqlServerStandIn
         /// </summary>
         private MySqlCommand Prepared()
         {
-            _inner.CommandText = CommandText.Replace(ScopeIdentity, ";SELECT LAST_INSERT_ID() AS [value]");
+            _inner.CommandText = CommandText.Replace(ScopeIdentity, ";SELECT LAST_INSERT_ID() AS [value]")
+                .Replace("DEFAULT VALUES", "() VALUES ()");
             if (CommandType == CommandType.StoredProcedure)
                 foreach (MySqlParameter parameter in _inner.Parameters)
                     if (parameter.Direction == ParameterDirection.ReturnValue)
