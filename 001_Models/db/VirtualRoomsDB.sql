@@ -55,3 +55,8 @@ CREATE TABLE tblRoomSessions (
 -- on SQL Server the ASP.NET membership schema holds aspnet_Users; the entities need only its key
 CREATE TABLE IF NOT EXISTS aspnet_Users (
     UserId CHAR(36) PRIMARY KEY);
+
+-- the membership application and role the providers name (VirtualRoomProvider, VirtualRoomRoleProvider)
+INSERT INTO aspnet_Applications VALUES (UUID(), 'VirtualRoom', 'virtualroom');
+INSERT INTO aspnet_Roles SELECT UUID(), ApplicationId, 'Student', 'student' FROM aspnet_Applications
+    WHERE LoweredApplicationName = 'virtualroom';
