@@ -23,7 +23,7 @@ namespace VirtualTutoringRoomWebApps
         public bool removeUserFromRoom(string username, int roomId)
         {
             string str = "RemoveUserFromRoom";
-            object[] objArray1 = new object[] { username.Trim(), roomId };
+            object[] objArray1 = new object[] { roomId };
             MethodInvoker.Invoke<SQLDataAccess>(str, objArray1);
             return false;
         }
@@ -34,7 +34,8 @@ namespace VirtualTutoringRoomWebApps
             {
                 tblRoomSession session = new tblRoomSession();
                 session.Guid = Guid.NewGuid().ToString();
-                session.UserId = (Guid)Membership.GetUser(User.Identity.Name).ProviderUserKey;
+                session.UserId = (Guid)Membership.GetUser(username).ProviderUserKey;
+                session.WaitingListID = roomId;
                 session.TutorUserName = User.Identity.Name;
                 session.IsSessionStarted = true;
                 session.SessionStartDate = DateTime.Now;

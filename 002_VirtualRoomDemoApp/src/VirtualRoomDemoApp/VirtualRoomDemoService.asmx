@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="VirtualRoomDemoService.cs" Class="VirtualTutoringRoomWebApps.VirtualRoomService" %>
