@@ -4,7 +4,7 @@ SLN = VirtualRoom.sln
 MONO_PACKAGES = mono-devel libmono-system-data-linq4.0-cil libmono-system-web4.0-cil \
 	libmono-system-web-services4.0-cil libmono-system-web-extensions4.0-cil
 
-.PHONY: deps db build test example run stop
+.PHONY: deps db test example run stop
 
 deps:
 	apt-get update -qq
@@ -13,9 +13,6 @@ deps:
 
 db:
 	stubs/mariadb.sh
-
-build:
-	dotnet build $(SLN)
 
 test: run
 	dotnet test $(SLN)

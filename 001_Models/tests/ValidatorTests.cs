@@ -28,7 +28,7 @@ namespace DomainObjects.Tests
             new SQLDataAccess().AddAndPersistAll(new tblRoom { Name = name, UserName = "t", Active = true });
             Assert.Throws<DuplicateNameException>(() =>
                 new SQLDataAccess().AddAndPersistAll(new tblRoom { Name = name, UserName = "t", Active = true }));
-            Assert.Single(new SQLDataAccess().GetAll<tblRoom>().Where(r => r.Name == name));
+            Assert.Single(new SQLDataAccess().GetAll<tblRoom>(), r => r.Name == name);
         }
 
         [Fact]
