@@ -22,11 +22,6 @@ namespace SqlServerStandIn
         {
             return new StandInCommand(new MySqlCommand());
         }
-
-        public override DbParameter CreateParameter()
-        {
-            return new MySqlParameter();
-        }
     }
 
     public sealed class StandInConnection : DbConnection
