@@ -1,7 +1,10 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using DomainObjects;
+using DomainObjects.CustomAttributes;
 using DomainObjects.Helpers;
+using DomainObjects.Interfaces;
 using DomainObjects.Repositories;
 using Xunit;
 
@@ -9,6 +12,12 @@ namespace DomainObjects.Tests
 {
     public class HelperTests
     {
+        public class Marked
+        {
+            [Cache(10), Description("more than the cache attribute")]
+            public object Now() { return new object(); }
+        }
+
         [Fact]
         public void InvokeCallsMethodsByNameAndCachesOnlyMarkedOnes()
         {
@@ -22,6 +31,10 @@ namespace DomainObjects.Tests
             var all = MethodInvoker.Invoke<RoomRepository>(typeof(tblRoom), "GetAll");
             Assert.NotSame(all, MethodInvoker.Invoke<RoomRepository>(typeof(tblRoom), "GetAll"));
             Assert.IsAssignableFrom<IEnumerable<tblRoom>>(all);
+
+            object viaInterface = MethodInvoker.Invoke<IRoomRepository<tblRoom>>("GetAllRooms");
+            Assert.Same(viaInterface, MethodInvoker.Invoke<IRoomRepository<tblRoom>>("GetAllRooms"));
+            Assert.Same(MethodInvoker.Invoke<Marked>("Now"), MethodInvoker.Invoke<Marked>("Now"));
         }
 
         [Fact]

@@ -58,10 +58,13 @@ namespace DomainObjects.Helpers
                 return HttpRuntime.Cache[cacheKey];
             }
 
-            Type type = typeof(T);
+            Type type = typeof(T).IsInterface
+                ? typeof(T).Assembly.GetTypes().Single(t => !t.IsAbstract && typeof(T).IsAssignableFrom(t))
+                : typeof(T);
             var mi = type.GetMethod(methodName);
             var attribs = mi.GetCustomAttributes(false);
             var attrib = (from a in attribs
+                        where a is CacheAttribute
                         select a as CacheAttribute).SingleOrDefault();
             if (classType != null)
             {
