@@ -18,6 +18,9 @@ namespace DomainObjects.Tests
                 Assert.Equal(1L, StudentRows(name));
                 Assert.True(Membership.ValidateUser(name, "secret1"));
                 Assert.False(Membership.ValidateUser(name, "wrong1"));
+                MembershipCreateStatus status;
+                Assert.Null(Membership.CreateUser(name, "secret1", name + "@example.com", null, null, true, out status));
+                Assert.Equal(MembershipCreateStatus.DuplicateUserName, status);
             }
         }
 

@@ -18,7 +18,8 @@ namespace DomainObjects.Providers
 
             //add user role to the VirtualRoom
             VirtualRoomRoleProvider roleProvider = new VirtualRoomRoleProvider();
-            roleProvider.AddUsersToRoles(new string[] { username }, new string[] { "Student" });
+            if (status == MembershipCreateStatus.Success)
+                roleProvider.AddUsersToRoles(new string[] { username }, new string[] { "Student" });
          
             return user;
         }
