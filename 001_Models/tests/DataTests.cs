@@ -94,7 +94,7 @@ namespace DomainObjects.Tests
         {
             int waitingListId = random.Next(1, int.MaxValue);
             new SQLDataAccess().AddAndPersistAll(new tblRoomSession { WaitingListID = waitingListId, TutorUserName = "tutor", UserId = Guid.NewGuid() });
-            Assert.False(new SQLDataAccess().RemoveUserFromRoom(waitingListId));
+            Assert.True(new SQLDataAccess().RemoveUserFromRoom(waitingListId));
             Assert.DoesNotContain(new SQLDataAccess().GetAll<tblRoomSession>(), s => s.WaitingListID == waitingListId);
         }
     }

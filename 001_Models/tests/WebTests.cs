@@ -81,12 +81,12 @@ namespace DomainObjects.Tests
             new SQLDataAccess().AddAndPersistAll(wait);
 
             Submit("Login.aspx", "Login1$UserName", tutor, "Login1$Password", Password, "Login1$LoginButton", "Log In");
-            Assert.Equal("{\"d\":false}", Call("addUserToRoom", student, wait.WaitingRoomID));
+            Assert.Equal("{\"d\":true}", Call("addUserToRoom", student, wait.WaitingRoomID));
             tblRoomSession session = new SQLDataAccess().GetAll<tblRoomSession>().Single(s => s.WaitingListID == wait.WaitingRoomID);
             Assert.Equal(tutor, session.TutorUserName);
             Assert.Equal(member.ProviderUserKey, session.UserId);
 
-            Assert.Equal("{\"d\":false}", Call("removeUserFromRoom", student, wait.WaitingRoomID));
+            Assert.Equal("{\"d\":true}", Call("removeUserFromRoom", student, wait.WaitingRoomID));
             Assert.DoesNotContain(new SQLDataAccess().GetAll<tblRoomSession>(), s => s.WaitingListID == wait.WaitingRoomID);
         }
     }

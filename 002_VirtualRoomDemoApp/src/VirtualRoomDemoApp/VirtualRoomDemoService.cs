@@ -24,8 +24,7 @@ namespace VirtualTutoringRoomWebApps
         {
             string str = "RemoveUserFromRoom";
             object[] objArray1 = new object[] { roomId };
-            MethodInvoker.Invoke<SQLDataAccess>(str, objArray1);
-            return false;
+            return (bool)MethodInvoker.Invoke<SQLDataAccess>(str, objArray1);
         }
         [WebMethod]
         public bool addUserToRoom(string username, int roomId)
@@ -43,6 +42,7 @@ namespace VirtualTutoringRoomWebApps
 				{
 					session
 				});
+                return true;
             }
             catch (Exception e)
             {

@@ -93,7 +93,7 @@ namespace DomainObjects
                 .Where(r => r.WaitingListID == waitingListId).Single();
             virtualRoomDC.tblRoomSessions.DeleteOnSubmit(userSession);
             virtualRoomDC.SubmitChanges();
-            return false;
+            return true;
         }
 
         public override IEnumerable<tblSection> GetSections(int courseId)
