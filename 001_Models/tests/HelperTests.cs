@@ -32,8 +32,7 @@ namespace DomainObjects.Tests
             Assert.NotSame(all, MethodInvoker.Invoke<RoomRepository>(typeof(tblRoom), "GetAll"));
             Assert.IsAssignableFrom<IEnumerable<tblRoom>>(all);
 
-            object viaInterface = MethodInvoker.Invoke<IRoomRepository<tblRoom>>("GetAllRooms");
-            Assert.Same(viaInterface, MethodInvoker.Invoke<IRoomRepository<tblRoom>>("GetAllRooms"));
+            Assert.Same(MethodInvoker.Invoke<IRoomRepository<tblRoom>>("GetAllRooms"), MethodInvoker.Invoke<IRoomRepository<tblRoom>>("GetAllRooms"));
             Assert.Same(MethodInvoker.Invoke<Marked>("Now"), MethodInvoker.Invoke<Marked>("Now"));
         }
 
