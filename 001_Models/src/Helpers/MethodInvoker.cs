@@ -52,7 +52,6 @@ namespace DomainObjects.Helpers
                 foreach (object p in parameters)
                     sb.Append('|').Append(p);
             string cacheKey = sb.ToString();
-            object o = HttpRuntime.Cache[cacheKey];
             if (HttpRuntime.Cache[cacheKey] != null)
             {
                 return HttpRuntime.Cache[cacheKey];
@@ -72,8 +71,7 @@ namespace DomainObjects.Helpers
             }
             
             object instance = Activator.CreateInstance(type);
-            object results = null;
-            results = mi.Invoke(instance, parameters != null ? parameters : null);
+            object results = mi.Invoke(instance, parameters);
 
             if (attrib != null && results != null && HttpRuntime.Cache[cacheKey] == null)
             {

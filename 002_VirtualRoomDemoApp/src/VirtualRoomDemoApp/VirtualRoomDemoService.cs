@@ -22,9 +22,7 @@ namespace VirtualTutoringRoomWebApps
         [WebMethod]
         public bool removeUserFromRoom(string username, int roomId)
         {
-            string str = "RemoveUserFromRoom";
-            object[] objArray1 = new object[] { roomId };
-            return (bool)MethodInvoker.Invoke<SQLDataAccess>(str, objArray1);
+            return (bool)MethodInvoker.Invoke<SQLDataAccess>("RemoveUserFromRoom", new object[] { roomId });
         }
         [WebMethod]
         public bool addUserToRoom(string username, int roomId)
@@ -38,15 +36,11 @@ namespace VirtualTutoringRoomWebApps
                 session.TutorUserName = User.Identity.Name;
                 session.IsSessionStarted = true;
                 session.SessionStartDate = DateTime.Now;
-                MethodInvoker.Invoke<SQLDataAccess>(typeof(tblRoomSession), "AddAndPersistAll", new object[]
-				{
-					session
-				});
+                MethodInvoker.Invoke<SQLDataAccess>(typeof(tblRoomSession), "AddAndPersistAll", new object[] { session });
                 return true;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string se = e.Message;
             }
             return false;
         }

@@ -35,10 +35,10 @@ namespace DomainObjects
 
 
 
-        public override IEnumerable<tblWaitingList> GetWaitingQueue(int roomId,DateTime myDateTime)
+        public override IEnumerable<tblWaitingList> GetWaitingQueue(int roomId,DateTime lastRefreshTime)
         {
             IOrderedQueryable<tblWaitingList> waitingQueue = virtualRoomDC.tblWaitingLists
-                .Where(w => w.RoomID == roomId && w.IsSelected == false && w.DateModified <= myDateTime)
+                .Where(w => w.RoomID == roomId && w.IsSelected == false && w.DateModified <= lastRefreshTime)
                 .OrderByDescending(w => w.DateModified);
 
             return waitingQueue;
@@ -125,7 +125,7 @@ namespace DomainObjects
         /// Retrieves all the entities that matches the Entity Type
         /// For ex: For tblRoom Type it will return all the rooms
         /// </summary>
-        /// <typeparam name="T">Entity Type(for ex: tblRoom,ITblCourse)</typeparam>
+        /// <typeparam name="T">Entity Type(for ex: tblRoom,tblCourse)</typeparam>
         /// <returns>Entity List</returns>
         public override IEnumerable<T> GetAll<T>()
         {
@@ -163,7 +163,6 @@ namespace DomainObjects
             if (IsValidated(item))
             {
                 Table<T> table = virtualRoomDC.GetTable<T>();
-                bool doesExist = table.Contains<T>(item);
                 table.InsertOnSubmit(item);
             }
         }

@@ -31,7 +31,7 @@ namespace DomainObjects.Repositories
         /// Retrieves all the entities that matches the Entity Type
         /// For ex: For tblRoom Type it will return all the rooms
         /// </summary>
-        /// <typeparam name="T">Entity Type(for ex: tblRoom,ITblCourse)</typeparam>
+        /// <typeparam name="T">Entity Type(for ex: tblRoom,tblCourse)</typeparam>
         /// <returns>Entity List</returns>
         public Table<T> GetAll<T>() where T : class
         {

@@ -25,7 +25,7 @@ namespace DomainObjects
         /// Retrieves all the entities that matches the Entity Type
         /// For ex: For tblRoom Type it will return all the rooms
         /// </summary>
-        /// <typeparam name="T">Entity Type(for ex: tblRoom,ITblCourse)</typeparam>
+        /// <typeparam name="T">Entity Type(for ex: tblRoom,tblCourse)</typeparam>
         /// <returns>Entity List</returns>
         public abstract IEnumerable<T> GetAll<T>() where T : class;
 
@@ -103,9 +103,9 @@ namespace DomainObjects
         /// users for the session and we need to remove them
         /// </summary>
         /// <param name="roomId">Room id</param>
-        /// <param name="myDateTime">DateTime object,which represents the dttime of the last refresh before the session start</param>
+        /// <param name="lastRefreshTime">DateTime object,which represents the dttime of the last refresh before the session start</param>
         /// <returns></returns>
-        public abstract IEnumerable<tblWaitingList> GetWaitingQueue(int roomId,DateTime myDateTime);
+        public abstract IEnumerable<tblWaitingList> GetWaitingQueue(int roomId,DateTime lastRefreshTime);
 
 
         /// <summary>
