@@ -21,7 +21,7 @@ example: db
 	dotnet build example/Example.csproj
 	mono example/bin/Debug/net48/Example.exe
 
-WEB = 002_VirtualRoomDemoApp/src/VirtualRoomDemoApp
+WEB = VirtualRoomDemoApp
 
 run: db
 	dotnet build $(WEB)/VirtualRoomDemoApp.csproj

@@ -18,5 +18,5 @@ if ! $SQL -e 'SELECT 1' >/dev/null 2>&1; then
     for i in $(seq 60); do $SQL -e 'SELECT 1' >/dev/null 2>&1 && break; sleep 1; done
 fi
 $SQL -e 'DROP DATABASE IF EXISTS dbo; CREATE DATABASE dbo'
-cat stubs/aspnet_membership.sql 001_Models/db/VirtualRoomsDB.sql | $SQL dbo
+cat stubs/aspnet_membership.sql db/VirtualRoomsDB.sql | $SQL dbo
 echo "SQL Server stand-in (MariaDB) ready on 127.0.0.1:3307, database dbo"
